@@ -44,7 +44,7 @@ public class Tests
     [Fact]
     public void PointeSuitLaSourisSeulementSiOnLaSaisit()
     {
-        Jouer("souris 3 2;appui 0;souris 3 0;relache 0;attendre 30");
+        Jouer("souris 2 2;appui 0;souris 2 0;relache 0;attendre 30");
         Assert.Equal(new Vector3(0f, 2f, -1.1f), simulation.pointeNoire.position);
         Jouer("souris 0 2;appui 0;souris 0 1;relache 0;attendre 30");
         Assert.Equal(1f, simulation.pointeNoire.position.y, 0.01f);
