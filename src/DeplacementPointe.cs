@@ -89,9 +89,9 @@ if (autrePointe != null)
 
         direction.Normalize();
 
-        // Moves at most speed × fixedDeltaTime per step, e.g. 5 × 0.02 = 0.1 units, and can
-        // overshoot a target closer than that.
-        Vector3 newPosition = transform.position + direction * speed * Time.fixedDeltaTime;
+        // Moves at most speed × fixedDeltaTime per step, e.g. 5 × 0.02 = 0.1 units, and never
+        // past the target.
+        Vector3 newPosition = transform.position + direction * Mathf.Min(speed * Time.fixedDeltaTime, distance);
 
         // On calcule les hauteurs pour capsule cast (sans gravité)
         Vector3 bottom = transform.position + Vector3.up * (col.bounds.extents.y * 0.9f);

@@ -46,8 +46,10 @@ public class Tests
     {
         Jouer("souris 2 2;appui 0;souris 2 0;relache 0;attendre 30");
         Assert.Equal(new Vector3(0f, 2f, -1.1f), simulation.pointeNoire.position);
-        Jouer("souris 0 2;appui 0;souris 0 1;relache 0;attendre 30");
-        Assert.Equal(1f, simulation.pointeNoire.position.y, 0.01f);
+        Jouer("souris 0 2;appui 0;souris 0 1.05;relache 0;attendre 30");
+        Assert.Equal(1.05f, simulation.pointeNoire.position.y, 0.001f);
+        Jouer("attendre 1");
+        Assert.Equal(1.05f, simulation.pointeNoire.position.y, 0.001f);
     }
 
     [Fact]

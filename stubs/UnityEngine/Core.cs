@@ -43,6 +43,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Abs(float f) => MathF.Abs(f);
+        public static float Min(float a, float b) => MathF.Min(a, b);
 
         // Shortest signed difference from current to target, in degrees.
         public static float DeltaAngle(float current, float target) => ((target - current) % 360f + 540f) % 360f - 180f;
