@@ -91,7 +91,8 @@ if (autrePointe != null)
 
         // Moves at most speed × fixedDeltaTime per step, e.g. 5 × 0.02 = 0.1 units, and never
         // past the target.
-        Vector3 newPosition = transform.position + direction * Mathf.Min(speed * Time.fixedDeltaTime, distance);
+        float pas = Mathf.Min(speed * Time.fixedDeltaTime, distance);
+        Vector3 newPosition = transform.position + direction * pas;
 
         // On calcule les hauteurs pour capsule cast (sans gravité)
         Vector3 bottom = transform.position + Vector3.up * (col.bounds.extents.y * 0.9f);
@@ -99,7 +100,7 @@ if (autrePointe != null)
         float radius = col.bounds.extents.x * 0.9f;
 
         // Capsule cast dans la direction de mouvement sur la distance du mouvement
-        if (!Physics.CapsuleCast(bottom, top, radius, direction, out RaycastHit hit, distance))
+        if (!Physics.CapsuleCast(bottom, top, radius, direction, out RaycastHit hit, pas))
         {
             // Pas d'obstacle, on bouge
             rb.MovePosition(newPosition);

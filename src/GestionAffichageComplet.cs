@@ -28,8 +28,8 @@ public class GestionAffichageComplet : MonoBehaviour
 
     void Start()
     {
-        texte230V?.SetActive(false);
-        objet0_00?.SetActive(false);
+        if (texte230V != null) texte230V.SetActive(false);
+        if (objet0_00 != null) objet0_00.SetActive(false);
 
         // Keeps the lever's original Y and Z so toggling only changes X.
         Vector3 angles = manette.localEulerAngles;
@@ -98,7 +98,7 @@ public class GestionAffichageComplet : MonoBehaviour
 
         bool conditionsRemplies = collisionN && collisionR && manetteHaute && moletteCorrecte;
 
-        texte230V?.SetActive(conditionsRemplies && !forcerMasquage230V);
+        if (texte230V != null) texte230V.SetActive(conditionsRemplies && !forcerMasquage230V);
 
 if (objet0_00 != null)
 {

@@ -63,7 +63,7 @@ public class Tests
     public void PointeSArreteAvantLaVis()
     {
         Jouer(Pointes + ";souris 0 0;appui 1;souris 0 100;relache 1;attendre 30");
-        Assert.True(simulation.pointeNoire.position.z < -0.2f);
+        Assert.InRange(simulation.pointeNoire.position.z, -0.6f, -0.2f);
     }
 
     [Fact]
