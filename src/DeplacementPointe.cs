@@ -95,12 +95,12 @@ if (autrePointe != null)
         Vector3 newPosition = transform.position + direction * pas;
 
         // On calcule les hauteurs pour capsule cast (sans gravité)
-        Vector3 bottom = transform.position + Vector3.up * (col.bounds.extents.y * 0.9f);
-        Vector3 top = transform.position - Vector3.up * (col.bounds.extents.y * 0.9f);
+        Vector3 top = transform.position + Vector3.up * (col.bounds.extents.y * 0.9f);
+        Vector3 bottom = transform.position - Vector3.up * (col.bounds.extents.y * 0.9f);
         float radius = col.bounds.extents.x * 0.9f;
 
         // Capsule cast dans la direction de mouvement sur la distance du mouvement
-        if (!Physics.CapsuleCast(bottom, top, radius, direction, out RaycastHit hit, pas))
+        if (!Physics.CapsuleCast(top, bottom, radius, direction, out RaycastHit hit, pas))
         {
             // Pas d'obstacle, on bouge
             rb.MovePosition(newPosition);
