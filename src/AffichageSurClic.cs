@@ -20,8 +20,7 @@ public class AffichageSurClic : MonoBehaviour
     {
         if (cibleAAfficher != null)
         {
-            bool actif = cibleAAfficher.activeSelf;
-            cibleAAfficher.SetActive(!actif);
+            cibleAAfficher.SetActive(!cibleAAfficher.activeSelf);
         }
     }
 }
